@@ -24,9 +24,13 @@ public class ConfigFile
     public ConfigFile(string configPath, bool saveOnInit)
     {
         path = configPath.Replace('\\', '/');
-        if (saveOnInit && !File.Exists(path)) Save();
+        if (!File.Exists(path))
+        {
+            if (saveOnInit) Save();
+            return;
+        }
         string section = "";
-        foreach (string line in File.Exists(path) ? File.ReadAllLines(path) : new string[0])
+        foreach (string line in File.ReadAllLines(path))
         {
             string[] pair = line.Split(new[] { '=' }, 2);
             if (line.StartsWith("[")) section = line.Trim('[', ']', ' ');
