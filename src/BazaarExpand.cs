@@ -42,10 +42,10 @@ public Vector3 rotation;
 
         private void SpawnExpand()
         {  
-         PrinterInfo chestPosition = new PrinterInfo(){position =new Vector3((float)-87.1, (float)-24, (float)-7.2), rotation = new Vector3(0f,72.6f,0f)};   
-         PrinterInfo potPosition = new PrinterInfo(){position =new Vector3((float)-65.7, (float)-23.5, (float)-18.9), rotation = new Vector3(0f,72.6f,0f)};  
-         PrinterInfo scrapperPosition = new PrinterInfo(){position = new Vector3((float)-82.1, (float)-23.7, (float)-5.2), rotation = new Vector3(0f,72.6f,0f)};  
-         PrinterInfo cadulronPosition = new PrinterInfo(){position = new Vector3((float)-132, (float)-25, (float)-29.7), rotation = new Vector3(0f,72.6f,0f)};
+         PrinterInfo chestPosition = new PrinterInfo(){position =new Vector3(-87.1f, -24f, -7.2f), rotation = new Vector3(0f,72.6f,0f)};   
+         PrinterInfo potPosition = new PrinterInfo(){position =new Vector3(-65.7f, -23.5f, -18.9f), rotation = new Vector3(0f,72.6f,0f)};  
+         PrinterInfo scrapperPosition = new PrinterInfo(){position = new Vector3(-82.1f, -23.7f, -5.2f), rotation = new Vector3(0f,72.6f,0f)};  
+         PrinterInfo cadulronPosition = new PrinterInfo(){position = new Vector3(-132f, -25f, -29.7f), rotation = new Vector3(0f,72.6f,0f)};
          ArtifactDef sacrificeArtifactDef = ArtifactCatalog.FindArtifactDef("Sacrifice");
         bool sacrificeEnabled = false;
         if (RunArtifactManager.instance.IsArtifactEnabled(sacrificeArtifactDef))
