@@ -13,7 +13,7 @@ namespace BazaarExpand
 
 public class BazaarExpand : BaseUnityPlugin
 {
-internal class PrinterInfo
+internal class SpawnPoint
 {
 public Vector3 position;
 public Vector3 rotation;
@@ -42,10 +42,10 @@ public Vector3 rotation;
 
         private void SpawnExpand()
         {  
-         PrinterInfo chestPosition = new PrinterInfo(){position =new Vector3(-87.1f, -24f, -7.2f), rotation = new Vector3(0f,72.6f,0f)};   
-         PrinterInfo potPosition = new PrinterInfo(){position =new Vector3(-65.7f, -23.5f, -18.9f), rotation = new Vector3(0f,72.6f,0f)};  
-         PrinterInfo scrapperPosition = new PrinterInfo(){position = new Vector3(-82.1f, -23.7f, -5.2f), rotation = new Vector3(0f,72.6f,0f)};  
-         PrinterInfo cadulronPosition = new PrinterInfo(){position = new Vector3(-132f, -25f, -29.7f), rotation = new Vector3(0f,72.6f,0f)};
+         SpawnPoint chestPosition = new SpawnPoint(){position =new Vector3(-87.1f, -24f, -7.2f), rotation = new Vector3(0f,72.6f,0f)};   
+         SpawnPoint potPosition = new SpawnPoint(){position =new Vector3(-65.7f, -23.5f, -18.9f), rotation = new Vector3(0f,72.6f,0f)};  
+         SpawnPoint scrapperPosition = new SpawnPoint(){position = new Vector3(-82.1f, -23.7f, -5.2f), rotation = new Vector3(0f,72.6f,0f)};  
+         SpawnPoint cadulronPosition = new SpawnPoint(){position = new Vector3(-132f, -25f, -29.7f), rotation = new Vector3(0f,72.6f,0f)};
          ArtifactDef sacrificeArtifactDef = ArtifactCatalog.FindArtifactDef("Sacrifice");
         bool sacrificeEnabled = false;
         if (RunArtifactManager.instance.IsArtifactEnabled(sacrificeArtifactDef))
