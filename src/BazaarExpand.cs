@@ -79,9 +79,9 @@ public Vector3 rotation;
         if (cfgScrapper.Value)
         {
         SpawnCard infiScrapper = LegacyResourcesAPI.Load<SpawnCard>("SpawnCards/InteractableSpawnCard/iscScrapper");
-        GameObject oscar = infiScrapper.DoSpawn(scrapperPosition.position, Quaternion.identity,new DirectorSpawnRequest(infiScrapper, directorPlacementRule, RoR2.Run.instance.runRNG)).spawnedInstance;
-        oscar.transform.eulerAngles = scrapperPosition.rotation;
-        NetworkServer.Spawn(oscar);
+        GameObject scrapper = infiScrapper.DoSpawn(scrapperPosition.position, Quaternion.identity,new DirectorSpawnRequest(infiScrapper, directorPlacementRule, RoR2.Run.instance.runRNG)).spawnedInstance;
+        scrapper.transform.eulerAngles = scrapperPosition.rotation;
+        NetworkServer.Spawn(scrapper);
         }
         
         if (cfgEnableCadulron.Value)
